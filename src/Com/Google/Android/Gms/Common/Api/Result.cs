@@ -1,0 +1,15 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+  public interface Result
+  {
+    Status getStatus();
+  }
+
+  /// <summary>
+  /// R is constrained to Result, so every callback can read a Status.
+  /// </summary>
+  public interface ResultCallback<R> where R : Result
+  {
+    void onResult(R result);
+  }
+}

@@ -1,0 +1,117 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using GooglePlayGames;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.UI;
+
+
+
+public class Manager_Record : MonoBehaviour {
+
+
+	public GameObject Text_Record;
+	public int C = -1;
+	public int C1 = -1;
+	public int C2 = -1;
+	void Start () {
+		Social.ShowLeaderboardUI();
+		Text_Record.transform.FindChild("Title_Record").GetComponent<Text>().text = StaticInfo.RusEngText ["Title_Records"];
+		PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI("YOUR_LEADERBOARD_ID");
+
+		// Scores are only requested for a signed-in player; otherwise the lists keep their scene
+		// text.
+		if (PlayGamesPlatform.Instance.IsAuthenticated ()) {
+			
+			PlayGamesPlatform.Instance.LoadScores(
+				"YOUR_LEADERBOARD_ID",
+				GooglePlayGames.BasicApi.LeaderboardStart.PlayerCentered,
+				10,
+				GooglePlayGames.BasicApi.LeaderboardCollection.Public,
+				GooglePlayGames.BasicApi.LeaderboardTimeSpan.AllTime,
+				data => {
+					
+					// Scores carry only user IDs, so names need a second request before anything
+					// is shown.
+					List<string> UsersId=new List<string>();
+					for (int i = 0; i < data.Scores.Length; i++) {
+						UsersId.Add(data.Scores[i].userID);
+					}
+					Social.LoadUsers(UsersId.ToArray (), (users) =>{
+						string s1=string.Empty;
+						string s2=string.Empty;
+						for (int i = 0; i < data.Scores.Length; i++) {
+							// users[i] is assumed to line up with data.Scores[i]; LoadUsers must
+							// return one profile per requested ID in the same order, or names land
+							// on the wrong ranks.
+							IUserProfile user = users[i];
+							s1=s1+data.Scores[i].rank+". "+user.userName+"\n";
+							s2=s2+data.Scores[i].value+"\n";
+						}
+						// Both columns are built line for line, so row n of Text matches row n of
+						// Text2.
+						Text_Record.transform.FindChild("Text").GetComponent<Text>().text=s1;
+						Text_Record.transform.FindChild("Text2").GetComponent<Text>().text=s2;
+					});
+				});
+		}
+		
+	
+	}
+	public void butBack() {
+		
+		// Values outside 0 to 3 load nothing and the screen stays open.
+		switch(StaticInfo.Old_Screen) {
+		case 0: {
+			Application.LoadLevel ("Select_Campany");
+			break;
+		}
+		case 1: {
+			Application.LoadLevel ("Select_Scene");
+			break;
+		}
+		case 2: {
+			Application.LoadLevel("Select_Scene");
+			break;
+		}
+		case 3: {
+			Application.LoadLevel("Select_Scene");
+			break;
+		}
+		}
+		
+	}
+	void Update () {
+		if (Input.GetKeyDown (KeyCode.Escape)) butBack ();
+	}
+	
+	internal void LoadUsersAndDisplay(ILeaderboard lb)
+	{
+		List<string> userIds = new List<string>();
+		for(int i=0;i<lb.scores.Length;i++)
+		{
+			userIds.Add(lb.scores[i].userID);
+		}
+		Social.LoadUsers(userIds.ToArray(), (users) => 
+		                 {
+			C1=users.Length;
+			string s1=string.Empty;
+			string s2=string.Empty;
+			for(int i=0;i<lb.scores.Length;i++)
+			{
+				IUserProfile user = users[i];
+				// Unlike Start, each row here also shows the score's date.
+				s1=s1+lb.scores[i].rank+". "+user.userName+" "+lb.scores[i].date.ToShortDateString()+"\n";
+				s2=s2+lb.scores[i].value+"\n";
+				
+			}
+			
+			Text_Record.transform.FindChild("Text").GetComponent<Text>().text=s1;
+			Text_Record.transform.FindChild("Text2").GetComponent<Text>().text=s2;}
+		                 
+		                 );
+		                 
+		                 
+		
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class Wallspin : MonoBehaviour {
+	public float Sdwig;
+	private bool F=true;
+	float Scalar;
+	public Vector3 StartPos;
+	// Use this for initialization
+	void Start () {
+		StartPos = transform.position;
+		// Sdwig sets the starting phase. Scalar then bounces between 0 and 1 at one unit per
+		// second.
+		Scalar = Sdwig;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (F) {
+			Scalar += Time.deltaTime;
+		} else {
+			Scalar -= Time.deltaTime;
+		}
+		// The bounds are checked after stepping, so Scalar can pass 0 or 1 by one frame's delta.
+		if (Scalar > 1.0f) {
+			F = false;
+		}
+		if (Scalar < 0.0f) {
+			F = true;
+		}
+		gameObject.transform.position = StartPos+new Vector3 (0, Scalar , 0);
+	}
+}
