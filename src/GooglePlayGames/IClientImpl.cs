@@ -1,4 +1,5 @@
 using GooglePlayGames.BasicApi;
+using Com.Google.Android.Gms.Games.Stats;
 using GooglePlayGames.OurUtils;
 using GooglePlayGames.Native;
 using GooglePlayGames.Native.PInvoke;
