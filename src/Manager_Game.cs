@@ -200,13 +200,13 @@ public class Manager_Game : MonoBehaviour {
 		{
 			// Настраиваем таблицу лидеров
 			
-			GooglePlayGames.PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI("YOUR_LEADERBOARD_ID");
+			GooglePlayGames.PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI(GPGSIds.leaderboard_top_star_collectors);
 			
 			// Грузим рекорд = Сверхурочное пребывание
 			if (GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated()){
 				
 				ILeaderboard lb = GooglePlayGames.PlayGamesPlatform.Instance.CreateLeaderboard();
-				lb.id = "YOUR_LEADERBOARD_ID";
+				lb.id = GPGSIds.leaderboard_top_star_collectors;
 				lb.userScope = UserScope.Global;
 				lb.timeScope = TimeScope.AllTime;
 				lb.LoadScores(ok => {
@@ -1747,7 +1747,7 @@ public class Manager_Game : MonoBehaviour {
 			break;
 		}
 		
-		Social.ReportScore (StaticInfo.GetCountStars(0), "YOUR_LEADERBOARD_ID", (bool success) => {});
+		Social.ReportScore (StaticInfo.GetCountStars(0), GPGSIds.leaderboard_top_star_collectors, (bool success) => {});
 		StaticInfo.SaveInfo ();
 	}
 	#endregion

@@ -17,14 +17,14 @@ public class Manager_Record : MonoBehaviour {
 	void Start () {
 		Social.ShowLeaderboardUI();
 		Text_Record.transform.FindChild("Title_Record").GetComponent<Text>().text = StaticInfo.RusEngText ["Title_Records"];
-		PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI("YOUR_LEADERBOARD_ID");
+		PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI(GPGSIds.leaderboard_top_star_collectors);
 
 		// Scores are only requested for a signed-in player; otherwise the lists keep their scene
 		// text.
 		if (PlayGamesPlatform.Instance.IsAuthenticated ()) {
 			
 			PlayGamesPlatform.Instance.LoadScores(
-				"YOUR_LEADERBOARD_ID",
+				GPGSIds.leaderboard_top_star_collectors,
 				GooglePlayGames.BasicApi.LeaderboardStart.PlayerCentered,
 				10,
 				GooglePlayGames.BasicApi.LeaderboardCollection.Public,
