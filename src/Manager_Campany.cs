@@ -167,7 +167,7 @@ public class Manager_Campany : MonoBehaviour
         }
 
         // Makes ShowRecord open this leaderboard directly instead of a list of boards.
-        PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI("LEADERBOARD_ID");
+        PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI(GPGSIds.leaderboard_top_star_collectors);
 
 
         // Loading scores needs a signed-in player. Without one, the rank panel simply never
@@ -175,7 +175,7 @@ public class Manager_Campany : MonoBehaviour
         if (PlayGamesPlatform.Instance.IsAuthenticated())
         {
             ILeaderboard lb = PlayGamesPlatform.Instance.CreateLeaderboard();
-            lb.id = "LEADERBOARD_ID";
+            lb.id = GPGSIds.leaderboard_top_star_collectors;
 
             lb.userScope = UserScope.Global;
             lb.timeScope = TimeScope.AllTime;
@@ -249,6 +249,8 @@ public class Manager_Campany : MonoBehaviour
         // The time scale is reset because a scene that was left while paused could have left time
         // stopped.
         Time.timeScale = 1.0f;
+        // The title is left on a press, so its release arrives here: it is not a swipe.
+        OldMouse = Input.mousePosition;
 
         // Saves and data files must be loaded before any of the text below reads StaticInfo.
         StaticInfo.GetSaveInfo(); //Получаем сохранения

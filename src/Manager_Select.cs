@@ -44,7 +44,7 @@ public class Manager_Select : MonoBehaviour {
     }
 
     void SendInfoGoogle() {
-        Social.ReportScore(StaticInfo.GetCountStars(0), "LEADERBOARD_STARS_ID", (bool success) => {
+        Social.ReportScore(StaticInfo.GetCountStars(0), GPGSIds.leaderboard_top_star_collectors, (bool success) => {
                 // handle success or failure
             });
 
@@ -176,13 +176,13 @@ public class Manager_Select : MonoBehaviour {
 
         }
 
-        GooglePlayGames.PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI("LEADERBOARD_STARS_ID");
+        GooglePlayGames.PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI(GPGSIds.leaderboard_top_star_collectors);
         // The leaderboard is read only when signed in. The rank panel appears only through the
         // LoadScores callback, after the scores and user profiles have loaded.
         if (GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated()) {
             // Create the leaderboard
             ILeaderboard lb = GooglePlayGames.PlayGamesPlatform.Instance.CreateLeaderboard();
-            lb.id = "LEADERBOARD_STARS_ID";
+            lb.id = GPGSIds.leaderboard_top_star_collectors;
             lb.userScope = UserScope.Global;
             lb.timeScope = TimeScope.AllTime;
             lb.LoadScores(ok => {
@@ -334,7 +334,7 @@ public class Manager_Select : MonoBehaviour {
         if (StaticInfo.Current_Level == 1) {
             Mas_Level[0].SetActive(false);
         }
-        if (StaticInfo.Current_Level == StaticInfo.CountLevel) {
+        if (StaticInfo.Current_Level == (StaticInfo.Type_Campany == 0 ? StaticInfo.CountLevel_Lab : StaticInfo.CountLevel)) {
             Mas_Level[2].SetActive(false);
         }
         // In campaign 0, all four cards are restyled to the Lab look before any content is filled
@@ -507,7 +507,7 @@ public class Manager_Select : MonoBehaviour {
             // A horizontal drag of more than 30 pixels between press and release counts as a
             // swipe. Dragging left moves to the next level and dragging right to the previous one.
             Vector3 Razn = Input.mousePosition - OldMouse;
-            if (Razn.x < -30 && StaticInfo.Current_Level < StaticInfo.CountLevel) {
+            if (Razn.x < -30 && StaticInfo.Current_Level < (StaticInfo.Type_Campany == 0 ? StaticInfo.CountLevel_Lab : StaticInfo.CountLevel)) {
                 TouchLevel(CurrentIndex + 1);
             }
             if (Razn.x > 30 && StaticInfo.Current_Level > 1) {
