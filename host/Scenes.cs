@@ -25,12 +25,15 @@ public static class Scenes {
 		var mg = new GameObject("MGForever");
 		var info = mg.AddComponent<StaticInfo>();
 		var title = mg.AddComponent<Manager_Title>();
-		mg.AddComponent<AudioSource>();
+		AudioSource music = mg.AddComponent<AudioSource>();
 		for (int i = 0; i < 4; i++) info.Mas_ExistFonts.Add(new Font { name = "Font" + (i + 1) });
 		info.asset = Resources.Load("Font", typeof(TextAsset)) as TextAsset;
 		title.S = info;
 		foreach (string clip in new[] { "Click", "Clone", "Boom", "Coin", "Skill", "Star", "Music_Game", "Music_Menu" })
 			title.mas_Sounds.Add(new AudioClip { name = clip });
+		// The menu music plays from the start, as its clip is set to play on load.
+		music.clip = title.mas_Sounds[7];
+		music.Play();
 		title.Inst_Sound = Asset(Obj("Inst_Sound"));
 		title.Inst_Sound.AddComponent<AudioSource>();
 		title.Inst_Sound.AddComponent<SoundScript>();

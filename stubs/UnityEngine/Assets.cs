@@ -156,7 +156,7 @@ namespace UnityEngine {
 		public static void Save() {
 			var sb = new StringBuilder();
 			foreach (var p in Store) sb.Append(p.Key).Append('\t').Append(p.Value).Append('\n');
-			File.WriteAllText(FileName, sb.ToString(), Encoding.UTF8);
+			File.WriteAllText(FileName, sb.ToString());
 		}
 	}
 }
