@@ -60,12 +60,12 @@ public class Play : IDisposable {
 		for (int i = 1; i < names.Length; i++) t = t.FindChild(names[i]);
 		return t.GetComponent<T>();
 	}
-	public string TextOf(string path) { return Find<UnityEngine.UI.Text>(path).text; }
+	public string TextOf(string path) { return Find<UnityEngine.UI.Text>(path)?.text ?? Find<TextMesh>(path).text; }
 
-	/// <summary>Taps the ground point (x, z) where the game camera shows it.</summary>
-	public void TapWorld(float x, float z) {
+	/// <summary>Taps the point (x, y, z) where the game camera shows it: on the ground unless y is given.</summary>
+	public void TapWorld(float x, float z, float y = 0) {
 		Camera cam = Find<Manager_Game>("Manager_Game").cam;
-		Vector3 d = Quaternion.Inverse(cam.transform.rotation) * (new Vector3(x, 0, z) - cam.transform.position);
+		Vector3 d = Quaternion.Inverse(cam.transform.rotation) * (new Vector3(x, y, z) - cam.transform.position);
 		float t = Mathf.Tan(cam.fieldOfView * Mathf.Deg2Rad / 2), aspect = Screen.width / (float)Screen.height;
 		float sx = Screen.width / 2f * (1 + d.x / d.z / (t * aspect)), sy = Screen.height / 2f * (1 + d.y / d.z / t);
 		Do(FormattableString.Invariant($"tap {sx} {sy}"));
