@@ -51,7 +51,7 @@ public static class Scenes {
 		m.UI_PS = Label("PS", UI("Panel_PS", canvas), "");
 		m.UI_LineXP = LineXP(canvas);
 		m.UI_Record = Record(canvas);
-		m.UI_TexTriangle.AddRange(new Texture[] { new Texture { name = "Up" }, new Texture { name = "Down" } });
+		m.UI_TexTriangle = Triangles();
 		foreach (string s in new[] { "Lab_Locked", "Isp_Locked", "Lab_Open", "Isp_Open" }) m.Mas_Zamok_No.Add(new Sprite { name = s });
 		string[] cards = { "Card_Lab", "Card_Normal", "Card_Isp" };
 		for (int i = 0; i < 3; i++) {
@@ -76,7 +76,7 @@ public static class Scenes {
 		m.UI_PS = Label("PS", UI("Panel_PS", canvas), "");
 		m.UI_LineXP = LineXP(canvas);
 		m.UI_Record = Record(canvas);
-		m.UI_TexTriangle.AddRange(new Texture[] { new Texture { name = "Up" }, new Texture { name = "Down" } });
+		m.UI_TexTriangle = Triangles();
 		m.Zamok = new Sprite { name = "Level_Locked" };
 		m.NoZamok = new Sprite { name = "Level_Open" };
 		m.Lab_Zamok = new Sprite { name = "Lab_Locked" };
@@ -157,7 +157,7 @@ public static class Scenes {
 		UI("Line", bar).AddComponent<RawImage>();
 		m.SystemBuff.AddComponent<ScriptBuff>().Buff = bar;
 		m.UI_Record = Record(canvas);
-		m.UI_TexTriangle.AddRange(new Texture[] { new Texture { name = "Up" }, new Texture { name = "Down" } });
+		m.UI_TexTriangle = Triangles();
 		Label("Text_SelfDestroy", Button(canvas, "but_SelfDestroy", m.ShowMenu, null), "");
 
 		m.Menu_Object = m.UI_MenuWindow = UI("Menu_Pause", canvas);
@@ -230,6 +230,9 @@ public static class Scenes {
 		Label("Info_Record", panel, "");
 		return panel;
 	}
+
+	// The up and down marks of the rank panel.
+	static List<Texture> Triangles() { return new List<Texture> { new Texture { name = "Up" }, new Texture { name = "Down" } }; }
 
 	// A carousel card in the pose the screen's scripts move it from: left, centre, right, then off screen.
 	static GameObject Card(string name, GameObject canvas, int slot) {
