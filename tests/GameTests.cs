@@ -18,20 +18,21 @@ public class GameTests {
 		}
 		return true;
 	}
-	static bool Free(int x, int y, int rows) {
-		for (int r = 0; r < rows; r++) if (!Clear(x, y + r)) return false;
-		return true;
+	static bool Free(int x, int y, int rows) { return Run(x, y) >= rows; }
+	static int Run(int x, int y) {
+		int r = 0;
+		while (r < 20 && Clear(x, y + r)) r++;
+		return r;
 	}
 
-	/// <summary>Plays the run as a careful player: a first clone in a free lane, and a new one beside the line whenever every clone's lane is blocked ahead.</summary>
+	/// <summary>Plays the run as a careful player: a first clone in the lane free the longest, and a new one beside the line, in the lane free the longest, whenever every clone's lane is blocked ahead.</summary>
 	static void Autopilot(Play p, float seconds = 120) {
-		p.TapLane(Enumerable.Range(0, 15).First(l => Free(l, 2, 12)));
+		p.TapLane(Enumerable.Range(0, 15).OrderByDescending(l => Run(l, 2)).First());
 		for (int f = 0; f < seconds * 60 && !M.Menu_EndRound.activeSelf; f++) {
 			var alive = M.Mas_Player.Select(c => c.GetComponent<Person>()).Where(c => !c.ToDie).ToList();
 			if (Manager_Game.Start_Game && alive.Count > 0 && alive.All(c => !Free((int)c.OldCoordCell.x, (int)c.OldCoordCell.y + 1, 3))) {
-				int y = (int)M.Active_Player.GetComponent<Person>().OldCoordCell.y;
-				int[] lanes = Enumerable.Range(0, 15).Where(l => Free(l, y, 10)).ToArray();
-				if (lanes.Length > 0) p.TapLane(lanes.OrderBy(l => System.Math.Abs(l - (int)alive[0].OldCoordCell.x)).First());
+				int y = (int)alive[0].OldCoordCell.y, lane = Enumerable.Range(0, 15).OrderByDescending(l => Run(l, y)).First();
+				if (Run(lane, y) > 1) p.TapLane(lane);
 			}
 			p.Frames(1);
 		}
@@ -57,7 +58,7 @@ public class GameTests {
 			Assert.Equal((clones - 1).ToString(), p.TextOf("Count_Clone"));
 			p.TapLane(first);
 			p.TapWorld(40, M.PlaneClone.transform.position.z);
-			Assert.Equal(1, M.Mas_Player.Count);
+			Assert.Single(M.Mas_Player);
 			Autopilot(p);
 			Assert.Equal("Victory!", p.TextOf("Title_Menu"));
 			int coins = Manager_Game.CountMoney, stars = StaticInfo.Mas_LevelsInfo[1].CountStars;
