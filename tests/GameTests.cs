@@ -75,7 +75,6 @@ public class GameTests {
 			Assert.Equal(StaticInfo.Mas_NameLevel[2], p.TextOf("Title_Level"));
 			Assert.Null(GameObject.Find("Menu_EndRound"));
 			Assert.Contains("Your place: 1", p.TextOf("Info_Record"));
-			Assert.DoesNotContain("error", p.Output);
 		}
 	}
 

@@ -77,9 +77,11 @@ public class Play : IDisposable {
 		TapWorld((lane - 7) * 2, z);
 	}
 
+	/// <summary>Saves as the program does when it quits; no run may print an error line.</summary>
 	public void Dispose() {
 		host.Stop();
 		Console.SetOut(console);
+		Assert.DoesNotContain("error:", Output);
 	}
 
 	/// <summary>Static fields back to their first values, as in a new process: cleared, then set again by the type's initializer.</summary>

@@ -57,7 +57,6 @@ public class TrainingTests {
 			p.Do("click But_Next", "wait 1");
 			Assert.Equal("Game_Scene", p.Scene);
 			Assert.Equal(StaticInfo.Mas_NameLevel[1], p.TextOf("Title_Level"));
-			Assert.DoesNotContain("error", p.Output);
 		}
 	}
 }

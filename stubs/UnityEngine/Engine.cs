@@ -113,7 +113,7 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended }
 	public struct Touch {
 		public TouchPhase phase;
 		public Vector2 position;

@@ -29,7 +29,6 @@ namespace UnityEngine {
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public override bool Equals(object o) { return o is Vector2 v && v == this; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
 	public struct Vector3 {
@@ -51,7 +50,6 @@ namespace UnityEngine {
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector3 v && v.x == x && v.y == y && v.z == z; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
 	}
 
 	public struct Vector4 {

@@ -175,7 +175,6 @@ namespace UnityEngine {
 			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string name) {
 			foreach (Transform c in children)

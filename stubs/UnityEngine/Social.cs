@@ -3,8 +3,8 @@ using System;
 using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms {
-	public enum UserScope { Global, FriendsOnly }
-	public enum TimeScope { Today, Week, AllTime }
+	public enum UserScope { Global }
+	public enum TimeScope { AllTime }
 
 	public interface IUserProfile {
 		string userName { get; }
