@@ -40,6 +40,14 @@ public class Host {
 	public void Execute(string line) {
 		string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
+		try {
+			Command(w);
+		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
+			Console.WriteLine("unknown command: " + line);
+		}
+	}
+
+	void Command(string[] w) {
 		switch (w[0]) {
 			case "wait": Frames((int)Math.Round(Number(w[1]) * 60)); break;
 			case "tap": Input.Press(Point(w, 1)); Frames(1); Input.Release(Point(w, 1)); Frames(1); break;
@@ -48,7 +56,7 @@ public class Host {
 			case "click": Click(w[1]); Frames(1); break;
 			case "show": Show(); break;
 			case "quit": Finished = true; break;
-			default: Console.WriteLine("unknown command: " + line); break;
+			default: throw new FormatException();
 		}
 	}
 
