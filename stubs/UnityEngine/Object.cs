@@ -66,7 +66,7 @@ namespace UnityEngine {
 			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType) {
 				bool script = !t.Assembly.Equals(typeof(Object).Assembly);
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if ((script && !f.IsPublic) || typeof(Delegate).IsAssignableFrom(f.FieldType) || f.Name.Contains("children") || f.Name.Contains("parent")) continue;
+					if ((script && !f.IsPublic) || typeof(Delegate).IsAssignableFrom(f.FieldType) || (t == typeof(Transform) && (f.Name == "parentT" || f.Name == "children"))) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
