@@ -47,8 +47,7 @@ public static class Scenes {
 		var canvas = UI("Canvas", null);
 		var m = new GameObject("Manager_Campany").AddComponent<Manager_Campany>();
 		m.UI_CampanyLevel = Label("Text_Campany", canvas, "");
-		m.UI_Money = Label("Money", UI("Panel_Money", canvas), "");
-		m.UI_PS = Label("PS", UI("Panel_PS", canvas), "");
+		(m.UI_Money, m.UI_PS) = Balances(canvas);
 		m.UI_LineXP = LineXP(canvas);
 		m.UI_Record = Record(canvas);
 		m.UI_TexTriangle = Triangles();
@@ -72,8 +71,7 @@ public static class Scenes {
 		var canvas = UI("Canvas", null);
 		var m = new GameObject("Manager_Select").AddComponent<Manager_Select>();
 		m.UI_SelectLevel = Label("Text_Select", canvas, "");
-		m.UI_Money = Label("Money", UI("Panel_Money", canvas), "");
-		m.UI_PS = Label("PS", UI("Panel_PS", canvas), "");
+		(m.UI_Money, m.UI_PS) = Balances(canvas);
 		m.UI_LineXP = LineXP(canvas);
 		m.UI_Record = Record(canvas);
 		m.UI_TexTriangle = Triangles();
@@ -112,9 +110,7 @@ public static class Scenes {
 		m.Pre_PlaneStart = Asset(Model("Pre_PlaneStart"));
 		Obj("Text", m.Pre_PlaneStart).AddComponent<TextMesh>();
 		m.Pre_PlanePlayer = Asset(Model("Pre_PlanePlayer"));
-		m.Pre_EffectClone = Asset(Model("Pre_EffectClone"));
 		m.Pre_BoomMoney = Asset(Model("Pre_BoomMoney"));
-		m.Pre_DopGround = Asset(Model("Pre_DopGround"));
 		m.Pre_Moneta = Asset(Model("Pre_Moneta"));
 		m.Pre_Moneta.AddComponent<RotateMoneta>().Pre_MoneyBoom = m.Pre_BoomMoney;
 		m.ParticleSys = Obj("Particle_Speed");
@@ -131,7 +127,6 @@ public static class Scenes {
 		fly.matList.Add(new Material("Dead_2"));
 		person.Pre_Boom = Asset(Obj("Pre_Boom"));
 		Obj("Dead", person.Pre_Boom).AddComponent<TextMesh>();
-		m.Pre_TeilPerson = m.PrePlayer;
 		foreach (string wall in new[] { "Wall_Blue", "Wall_Green", "Wall_Red" }) {
 			GameObject w = Asset(Model(wall));
 			w.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = "Cube" };
@@ -190,8 +185,7 @@ public static class Scenes {
 		var canvas = UI("Canvas", null);
 		var shop = new GameObject("Manager_Shop").AddComponent<Manager_Shop>();
 		shop.UI_Title = Label("Title_Shop", canvas, "");
-		shop.UI_CountMoney = Label("Money", UI("Panel_Money", canvas), "");
-		shop.UI_CountPS = Label("PS", UI("Panel_PS", canvas), "");
+		(shop.UI_CountMoney, shop.UI_CountPS) = Balances(canvas);
 		Label("Title_develop", canvas, "");
 		Button(canvas, "but_Back", shop.but_Back, "");
 		Button(canvas, "but_Obmen", shop.but_Obmen, "");
@@ -209,6 +203,11 @@ public static class Scenes {
 		record.Text_Record = UI("Panel_Records", canvas);
 		foreach (string s in new[] { "Title_Record", "Text", "Text2" }) Label(s, record.Text_Record, "");
 		Button(record.Text_Record, "but_BackRecord", record.butBack, "<");
+	}
+
+	// The coin and PS counters of the menu screens.
+	static (GameObject, GameObject) Balances(GameObject canvas) {
+		return (Label("Money", UI("Panel_Money", canvas), ""), Label("PS", UI("Panel_PS", canvas), ""));
 	}
 
 	// The star bar of the campaign and level screens.
