@@ -1732,9 +1732,9 @@ public class Manager_Game : MonoBehaviour {
 			break;
 		case 2:
 
-			// Series levels below 20 advance the progress counter. Reaching 20 resets
+			// Series levels below 19 advance the progress counter. The 20th (19) resets
 			// Current_Level to 0 and reports the series achievement.
-			if (StaticInfo.Current_Level<20)
+			if (StaticInfo.Current_Level<19)
 			{
 				StaticInfo.Save_Seria_Complete++;
 			}

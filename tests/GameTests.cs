@@ -5,13 +5,13 @@ using Xunit;
 public class GameTests {
 	static Manager_Game M { get { return GameObject.Find("Manager_Game").GetComponent<Manager_Game>(); } }
 
-	// A cell a clone can run into: empty or a coin, and out of a saw's way along its row.
+	// A cell a clone can run into: empty or a coin, and out of a woken saw's way along its row.
 	static bool Clear(int x, int y) {
 		if (y >= Manager_Game.HeightLevel) return true;
 		if (!Person.isWillMove(Manager_Game.Mas_Level[x, y].Type)) return false;
 		for (int s = 0; s < 15; s++) {
 			int t = Manager_Game.Mas_Level[s, y].Type, d = t == 7 ? -1 : t == 8 ? 1 : 0;
-			if (d == 0 || (x - s) * d <= 0) continue;
+			if (d == 0 || (x - s) * d <= 0 || !Manager_Game.Mas_Level[s, y].Obj.GetComponent<MoveCell>().Active_Move) continue;
 			bool reach = true;
 			for (int c = s + d; c != x; c += d) reach &= Person.isWillMove(Manager_Game.Mas_Level[c, y].Type);
 			if (reach) return false;
@@ -212,6 +212,22 @@ public class GameTests {
 			p.Do("swipe 900 360 300 360", "wait 0.5", "click Card_Isp/Button", "wait 1.5", "click but_SelfDestroy", "click Button4", "wait 0.5");
 			Assert.Equal(new[] { 75, 0 }, new[] { StaticInfo.CountMoneyPlayer, PlayerPrefs.GetInt("Save_Las\u0435_Isp") });
 			Assert.Equal("Stake: 25", p.TextOf("Stavka"));
+		}
+	}
+
+	[Fact]
+	public void TheTwentiethSeriesWinReportsTheSeriesAndKeepsTheCardPlayable() {
+		using (var p = new Play(Play.Saved("Count_MoneyPlayer", 550, "Save_AccessIsp", 1, "Save_Las\u0435_Isp", 19)).ToCampaigns()) {
+			// A series map is drawn at random; a fixed seed makes the run repeatable.
+			UnityEngine.Random.seed = 2;
+			p.Do("swipe 900 360 300 360", "wait 0.5", "click Card_Isp/Button", "wait 1.5");
+			Assert.Equal("Series, level 20", p.TextOf("Title_Level"));
+			Autopilot(p);
+			Assert.Contains("achievement unlocked: YOUR_ACHIEVEMENT_ID_SERIES", p.Output);
+			p.Do("click But_Exit", "wait 0.5");
+			Assert.Equal("Stake: 550", p.TextOf("Stavka"));
+			p.Do("swipe 900 360 300 360", "wait 0.5", "click Card_Isp/Button", "wait 0.5");
+			Assert.Equal("Game_Scene", p.Scene);
 		}
 	}
 
