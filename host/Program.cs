@@ -29,9 +29,10 @@ public class Host {
 	/// <summary>Writes the saved preferences back, as Unity does when the program quits.</summary>
 	public void Stop() { PlayerPrefs.Save(); }
 
-	public void Frames(int count) {
-		for (int i = 0; i < count && !Finished; i++) {
-			SceneManager.RunFrame(Step);
+	/// <summary>Runs frames; the events run in the first, after its updates, as Unity's event system does.</summary>
+	public void Frames(int count, Action events = null) {
+		for (int i = 0; i < count && !Finished; i++, events = null) {
+			SceneManager.RunFrame(Step, events);
 			Input.EndFrame();
 			Finished = SceneManager.quitRequested;
 		}
@@ -53,7 +54,7 @@ public class Host {
 			case "tap": Input.Press(Point(w, 1)); Frames(1); Input.Release(Point(w, 1)); Frames(1); break;
 			case "swipe": Input.Press(Point(w, 1)); Frames(1); Input.Release(Point(w, 3)); Frames(1); break;
 			case "key": Input.PressKey(KeyCode.Escape); Frames(1); break;
-			case "click": Click(w[1]); Frames(1); break;
+			case "click": string name = w[1]; Frames(1, () => Click(name)); break;
 			case "show": Show(); break;
 			case "quit": Finished = true; break;
 			default: throw new FormatException();

@@ -168,7 +168,8 @@ public class GameTests {
 			Assert.Equal(1f, Time.timeScale);
 			p.Do("click but_SelfDestroy", "click but_Close");
 			Assert.Null(GameObject.Find("Menu_Pause"));
-			p.Do("click but_SelfDestroy", "click Button4", "wait 0.1");
+			p.TapLane(Enumerable.Range(0, 15).First(l => Free(l, 2, 4)));
+			p.Do("wait 0.3", "click but_SelfDestroy", "click Button4", "wait 0.1");
 			Assert.Equal("Select_Scene", p.Scene);
 		}
 	}

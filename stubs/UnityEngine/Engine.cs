@@ -47,14 +47,15 @@ namespace UnityEngine.SceneManagement {
 			foreach (Transform c in go.transform.children) Walk(c.gameObject, list);
 		}
 
-		/// <summary>One frame: Start for behaviours not yet started, Update for the running ones, then the destroys and a scene load.</summary>
-		public static void RunFrame(float step) {
+		/// <summary>One frame: Start for behaviours not yet started, Update for the running ones, the host's events (a click), then the destroys and a scene load.</summary>
+		public static void RunFrame(float step, Action events = null) {
 			Time.deltaTime = step * Time.timeScale;
 			MonoBehaviour[] snap = behaviours.ToArray();
 			foreach (MonoBehaviour b in snap)
 				if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in snap)
 				if (b.started && Runs(b)) Call(b, "Update");
+			events?.Invoke();
 			foreach (Object o in toDestroy.ToArray()) {
 				if (o is GameObject go) Remove(go);
 				else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); behaviours.Remove(c as MonoBehaviour); }
