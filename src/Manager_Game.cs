@@ -1732,7 +1732,7 @@ public class Manager_Game : MonoBehaviour {
 			break;
 		case 2:
 
-			// Series levels below 19 advance the progress counter. The 20th (19) resets
+			// Series levels 0 to 18 advance the progress counter. The 20th (19) resets
 			// Current_Level to 0 and reports the series achievement.
 			if (StaticInfo.Current_Level<19)
 			{
