@@ -41,11 +41,10 @@ public class Manager_Record : MonoBehaviour {
 						string s1=string.Empty;
 						string s2=string.Empty;
 						for (int i = 0; i < data.Scores.Length; i++) {
-							// users[i] is assumed to line up with data.Scores[i]; LoadUsers must
-							// return one profile per requested ID in the same order, or names land
-							// on the wrong ranks.
-							IUserProfile user = users[i];
-							s1=s1+data.Scores[i].rank+". "+user.userName+"\n";
+							// Profiles are matched by ID, as LoadUsers may return fewer of them or
+							// in another order; a score with no profile shows no name.
+							IUserProfile user = users.FirstOrDefault(u => u.id == data.Scores[i].userID);
+							s1=s1+data.Scores[i].rank+". "+(user != null ? user.userName : "")+"\n";
 							s2=s2+data.Scores[i].value+"\n";
 						}
 						// Both columns are built line for line, so row n of Text matches row n of
@@ -99,9 +98,9 @@ public class Manager_Record : MonoBehaviour {
 			string s2=string.Empty;
 			for(int i=0;i<lb.scores.Length;i++)
 			{
-				IUserProfile user = users[i];
+				IUserProfile user = users.FirstOrDefault(u => u.id == lb.scores[i].userID);
 				// Unlike Start, each row here also shows the score's date.
-				s1=s1+lb.scores[i].rank+". "+user.userName+" "+lb.scores[i].date.ToShortDateString()+"\n";
+				s1=s1+lb.scores[i].rank+". "+(user != null ? user.userName : "")+" "+lb.scores[i].date.ToShortDateString()+"\n";
 				s2=s2+lb.scores[i].value+"\n";
 				
 			}

@@ -62,6 +62,15 @@ public class ShopTests {
 			Assert.Equal("2\n", p.TextOf("Panel_Records/Text2"));
 			p.Do("click but_BackRecord", "wait 0.1");
 			Assert.Equal("Select_Campany", p.Scene);
+			Social.Active = new NoProfiles();
+			p.Do("click but_Skills", "wait 0.5");
+			Assert.Equal("1. \n", p.TextOf("Panel_Records/Text"));
+			Assert.Equal("2\n", p.TextOf("Panel_Records/Text2"));
 		}
+	}
+
+	// A platform whose accounts are gone: scores load, profiles do not.
+	class NoProfiles : GooglePlayGames.PlayGamesPlatform, UnityEngine.SocialPlatforms.ISocialPlatform {
+		void UnityEngine.SocialPlatforms.ISocialPlatform.LoadUsers(string[] ids, Action<UnityEngine.SocialPlatforms.IUserProfile[]> callback) { callback(new UnityEngine.SocialPlatforms.IUserProfile[0]); }
 	}
 }
