@@ -20,7 +20,7 @@ public class Person : MonoBehaviour {
     private Vector3 OldPosSdwig;
     private Vector3 RealSdwig;
     private Quaternion OldRot;
-    private Quaternion DopRot;
+    private Quaternion DopRot = Quaternion.identity;
     private float RotBody;
     public float ScaleSt = 0.1f;
     public bool ToDie;
@@ -46,8 +46,8 @@ public class Person : MonoBehaviour {
     }
 
     /// <summary>
-    /// Spawns the debris and the explosion, then frees both the old and the target cell, because a
-    /// piece can die mid-step while holding either one.
+    /// Spawns the debris and the explosion, then frees the old cell, and the target cell only while
+    /// this piece holds it: a piece that dies running into another one must not free that one's cell.
     /// </summary>
     public void ToDestroyBoom() {
         ((Manager_Title)GameObject.Find("MGForever").GetComponent<Manager_Title>()).PlaySound(2, 0);
@@ -59,8 +59,10 @@ public class Person : MonoBehaviour {
 
         Manager_Game.Mas_LevelActiv[(int)OldCoordCell.x, (int)OldCoordCell.y].Obj = null;
         Manager_Game.Mas_LevelActiv[(int)OldCoordCell.x, (int)OldCoordCell.y].Type = 0;
-        Manager_Game.Mas_LevelActiv[(int)NewCoordCell.x, (int)NewCoordCell.y].Obj = null;
-        Manager_Game.Mas_LevelActiv[(int)NewCoordCell.x, (int)NewCoordCell.y].Type = 0;
+        if (Manager_Game.Mas_LevelActiv[(int)NewCoordCell.x, (int)NewCoordCell.y].Obj == gameObject) {
+            Manager_Game.Mas_LevelActiv[(int)NewCoordCell.x, (int)NewCoordCell.y].Obj = null;
+            Manager_Game.Mas_LevelActiv[(int)NewCoordCell.x, (int)NewCoordCell.y].Type = 0;
+        }
         M.Mas_Player.Remove(gameObject);
         Destroy(gameObject);
     }
