@@ -413,8 +413,8 @@ public class StaticInfo : MonoBehaviour {
 	/// </summary>
 	public static void LoadLanguageText(){
 		// With no asset the document stays empty, so nothing is added and Start's lookups then
-		// throw. Dictionary.Add throws on a repeated id, including a second call without clearing
-		// RusEngText. A "string" node without an id attribute throws NullReferenceException.
+		// throw. A repeated id, or a second call, keeps the last text. A "string" node without an
+		// id attribute throws NullReferenceException.
 		TextAsset asset = LocalizationManager.Instance.LoadResource ("Messages");
 		XmlDocument document = new XmlDocument ();
 		if (asset) {
@@ -425,7 +425,7 @@ public class StaticInfo : MonoBehaviour {
 			XmlNodeList child = item.ChildNodes;
 			foreach (XmlNode item2 in child) {
 				if (item2.Name == "string") {
-					RusEngText.Add (item2.Attributes ["id"].Value, item2.InnerText);
+					RusEngText [item2.Attributes ["id"].Value] = item2.InnerText;
 				}
 			}
 		}
