@@ -632,13 +632,13 @@ public class Manager_Campany : MonoBehaviour
                 CurrentPos[2].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, -48, 0) + (new Vector3(278, -27, 0) - new Vector3(0, -48, 0)) * Scalar;
                 CurrentPos[2].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 360 + 30 * Scalar, 0);
                 CurrentPos[2].GetComponent<RectTransform>().localScale = new Vector3(0.8f - 0.4f * Scalar, 0.8f - 0.4f * Scalar, 1.0f);
-                CurrentPos[2].transform.FindChild("Button").GetComponent<Button>().interactable = true;
+                CurrentPos[2].transform.FindChild("Button").GetComponent<Button>().interactable = false;
                 if (CurrentPos[3] != null)
                 {
                     CurrentPos[3].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(278, -27, 0) + (new Vector3(700, -27, 0) - new Vector3(278, -27, 0)) * Scalar;
                     CurrentPos[3].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 390 + 60 * Scalar, 0);
                     CurrentPos[3].GetComponent<RectTransform>().localScale = new Vector3(0.4f, 0.4f, 1.0f);
-                    CurrentPos[3].transform.FindChild("Button").GetComponent<Button>().interactable = true;
+                    CurrentPos[3].transform.FindChild("Button").GetComponent<Button>().interactable = false;
                 }
                 Scalar += Time.deltaTime * 6;
             }

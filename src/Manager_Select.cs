@@ -1005,12 +1005,12 @@ public class Manager_Select : MonoBehaviour {
                 Mas[2].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, -48, 0) + (new Vector3(278, -27, 0) - new Vector3(0, -48, 0)) * Scalar;
                 Mas[2].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 360 + 30 * Scalar, 0);
                 Mas[2].GetComponent<RectTransform>().localScale = (new Vector3(0.8f-0.4f * Scalar, 0.8f - 0.4f * Scalar, 1));
-                Mas[2].transform.FindChild("Button").GetComponent<Button>().interactable = true;
+                Mas[2].transform.FindChild("Button").GetComponent<Button>().interactable = false;
 
                 Mas[3].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(278, -27, 0) + (new Vector3(700, -27, 0) - new Vector3(278, -27, 0)) * Scalar;
                 Mas[3].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 390 + 60 * Scalar, 0);
                 Mas[3].GetComponent<RectTransform>().localScale = (new Vector3(0.4f, 0.4f, 1));
-                Mas[3].transform.FindChild("Button").GetComponent<Button>().interactable = true;
+                Mas[3].transform.FindChild("Button").GetComponent<Button>().interactable = false;
 
 
                 // The step is 7 per second, so a move lasts about 1/7 s, or roughly 9 frames at 60
