@@ -44,7 +44,7 @@ public class ScriptBuff : MonoBehaviour {
     public void AddBuff(string name, float TimeToOff) {
         GameObject DestN = (GameObject)Instantiate(Buff, new Vector3(0, 0, 0), Buff.transform.rotation);
         DestN.transform.parent = gameObject.transform;
-        DestN.GetComponent<RectTransform>().localPosition = new Vector3(0, -100 - 33 * BufObjects.Count, 0);
+        DestN.GetComponent<RectTransform>().localPosition = new Vector3(0, ((StaticInfo.Type_Campany == 1) && (StaticInfo.Current_Level == 1) ? -214 : -100) - 33 * BufObjects.Count, 0);
         DestN.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
         DestN.GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 0, 0);
         DestN.GetComponent<Text>().text = name;
@@ -68,8 +68,8 @@ public class ScriptBuff : MonoBehaviour {
             }
             BufObjects[i].transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(120 * TimeBuf[i] / TimeStartBuf[i], BufObjects[i].transform.GetChild(0).GetComponent<RectTransform>().sizeDelta.y);
             // Removing while looping shifts the indices, so only one expired bar is taken out per
-            // frame and the loop breaks. The rest are moved back up to -100 spacing, ignoring the
-            // level-specific offset.
+            // frame and the loop breaks. The rest are moved back up to the same spacing from the
+            // level's base.
             if (TimeBuf[i] < 0) {
                 TimeBuf.RemoveAt(i);
                 TimeStartBuf.RemoveAt(i);
@@ -77,7 +77,7 @@ public class ScriptBuff : MonoBehaviour {
                 BufObjects.RemoveAt(i);
 
                 for (int j = 0; j < TimeBuf.Count; j++) {
-                    BufObjects[j].GetComponent<RectTransform>().anchoredPosition = new Vector3(0, -100 - 33 * j, 0);
+                    BufObjects[j].GetComponent<RectTransform>().anchoredPosition = new Vector3(0, ((StaticInfo.Type_Campany == 1) && (StaticInfo.Current_Level == 1) ? -214 : -100) - 33 * j, 0);
                 }
                 break;
             }
