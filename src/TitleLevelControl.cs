@@ -22,6 +22,7 @@ public class TitleLevelControl : MonoBehaviour {
 					gameObject.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (720.0f*(Scalar-0.8f)*5, 0, 0);
 					gameObject.GetComponent<RectTransform> ().localScale = new Vector3 (1.0f, 0.3f + 0.7f * (1.0f-(Scalar-0.8f)*5), 1.0f);
 				} else {
+					gameObject.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (0, 0, 0);
 					gameObject.GetComponent<RectTransform> ().localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 				}
 			}
