@@ -404,13 +404,22 @@ public class Generation_Lev {
 
         //Уничтожаем комбайны блоков
         for (int i = 0; i < M.AllBlueWall.Count; i++)
+        {
+            GameObject.Destroy(M.AllBlueWall[i].GetComponent<MeshFilter>().sharedMesh);
             GameObject.Destroy(M.AllBlueWall[i]);
+        }
         M.AllBlueWall.Clear();
         for (int i = 0; i < M.AllGreenWall.Count; i++)
+        {
+            GameObject.Destroy(M.AllGreenWall[i].GetComponent<MeshFilter>().sharedMesh);
             GameObject.Destroy(M.AllGreenWall[i]);
+        }
         M.AllGreenWall.Clear();
         for (int i = 0; i < M.AllRedWall.Count; i++)
+        {
+            GameObject.Destroy(M.AllRedWall[i].GetComponent<MeshFilter>().sharedMesh);
             GameObject.Destroy(M.AllRedWall[i]);
+        }
         M.AllRedWall.Clear();
 
         //Уничтожаем монеты
