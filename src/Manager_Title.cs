@@ -130,8 +130,9 @@ public class Manager_Title : MonoBehaviour {
 		AdRequest request = new AdRequest.Builder().Build();
 		
 		rewardBasedVideo.LoadAd(request, adUnitIdVid);
-		// This runs on every reload and subscribes the same handler again to the shared
-		// RewardBasedVideoAd.Instance.
+		// This runs on every reload, so the handler is taken off the shared
+		// RewardBasedVideoAd.Instance before it is added again.
+		rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
 		rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
 	}
 
