@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 using Xunit;
 
 public class ShopTests {
@@ -70,7 +71,7 @@ public class ShopTests {
 	}
 
 	// A platform whose accounts are gone: scores load, profiles do not.
-	class NoProfiles : GooglePlayGames.PlayGamesPlatform, UnityEngine.SocialPlatforms.ISocialPlatform {
-		void UnityEngine.SocialPlatforms.ISocialPlatform.LoadUsers(string[] ids, Action<UnityEngine.SocialPlatforms.IUserProfile[]> callback) { callback(new UnityEngine.SocialPlatforms.IUserProfile[0]); }
+	class NoProfiles : GooglePlayGames.PlayGamesPlatform, ISocialPlatform {
+		void ISocialPlatform.LoadUsers(string[] ids, Action<IUserProfile[]> callback) { callback(new IUserProfile[0]); }
 	}
 }
