@@ -201,8 +201,8 @@ public class Generation_Lev {
 
         #region Редактирование левела
 
-        int TempCountMGreen = 0;
         int TempCountMBlue = 0;
+        int TempCountMGreen = 0;
         int TempCountMRed = 0;
         Cell[,] Mas = new Cell[ObkLevel.width, ObkLevel.height];
 
@@ -220,12 +220,12 @@ public class Generation_Lev {
                     case 50: //Синий
                         Mas[i, j].OldType = Mas[i, j].Type = 2;
                         Mas[i, j].Obj = (GameObject)GameObject.Instantiate(M.Mas_ObjCell[0], new Vector3((-ObkLevel.width / 2 + i) * RatioWeigth, 1, (-ObkLevel.height / 2 + j) * RatioWeigth), M.Mas_ObjCell[0].transform.rotation);
-                        TempCountMGreen++;
+                        TempCountMBlue++;
                         break;
                     case 75://Зелёный
                         Mas[i, j].OldType = Mas[i, j].Type = 3;
                         Mas[i, j].Obj = (GameObject)GameObject.Instantiate(M.Mas_ObjCell[1], new Vector3((-ObkLevel.width / 2 + i) * RatioWeigth, 1, (-ObkLevel.height / 2 + j) * RatioWeigth), M.Mas_ObjCell[1].transform.rotation);
-                        TempCountMBlue++;
+                        TempCountMGreen++;
                         break;
                     case 100://Красный
                         Mas[i, j].OldType  = Mas[i, j].Type = 4;
@@ -272,8 +272,7 @@ public class Generation_Lev {
                 }
             }
         #region Сборка мелких блоков в один
-        // This counter follows type 2, although its name says green.
-        if (TempCountMGreen > 0)//Если есть Синие блоки то сзадим их
+        if (TempCountMBlue > 0)//Если есть Синие блоки то сзадим их
         {
             List<Vector2> Vectors = new List<Vector2>();
             // Cells are collected row by row, so each merged mesh covers neighbouring rows.
@@ -311,7 +310,7 @@ public class Generation_Lev {
                 Vectors.RemoveRange(0, CountB);
             }
         }
-        if (TempCountMBlue > 0)//Если есть Зелёные блоки то сзадим их
+        if (TempCountMGreen > 0)//Если есть Зелёные блоки то сзадим их
         {
             List<Vector2> Vectors = new List<Vector2>();
             for (int j = 0; j < ObkLevel.height; j++)
