@@ -75,9 +75,9 @@ public class Generation_Lev {
         int x_lev = 15;
         int y_lev;
         if (IsIsp == false)
-            y_lev = (int)(105 + 2 * (int)(NumerLevel * 1.25f));
+            y_lev = 105 + 2 * (int)(NumerLevel * 1.25f);
         else
-            y_lev = (int)(205 + 20 * NumerLevel);
+            y_lev = 205 + 20 * NumerLevel;
 
         // Dh is read back in Gen as the clone count; for a height of 129 it is 2.5 * 129 / 15 =
         // 21.
@@ -93,33 +93,33 @@ public class Generation_Lev {
             // The chance of a hard tile grows with the level: 2 per mille per campaign level, 50
             // per mille per level in the other mode.
             if (IsIsp == false)
-                IsMin = UnityEngine.Random.Range(0, 1000) > 1000 - (float)NumerLevel * 2f ? true : false;
+                IsMin = UnityEngine.Random.Range(0, 1000) > 1000 - NumerLevel * 2f;
             else
-                IsMin = UnityEngine.Random.Range(0, 1000) > 1000 - NumerLevel * 50 ? true : false;
+                IsMin = UnityEngine.Random.Range(0, 1000) > 1000 - NumerLevel * 50;
 
             if (IsMin == false)
             {
-                int tempWidth = UnityEngine.Random.Range(0, Temps_Low.Count);
-                for (int u = 0; u < Temps_Low[tempWidth].Width; u++)
-                    for (int v = i; v < i + Temps_Low[tempWidth].Height; v++)
+                int tempIndex = UnityEngine.Random.Range(0, Temps_Low.Count);
+                for (int u = 0; u < Temps_Low[tempIndex].Width; u++)
+                    for (int v = i; v < i + Temps_Low[tempIndex].Height; v++)
                     {
                         // The bottom three and top two rows are never painted, so the start and
                         // finish stay clear; black tile pixels are skipped, so the background
                         // shows through.
                         if (v > 2 && v < y_lev - 2)
-                            if (Temps_Low[tempWidth].Mas_Temp[u, v - i] != Color.black)
-                                Obk.SetPixel(u, v, Temps_Low[tempWidth].Mas_Temp[u, v - i]);
+                            if (Temps_Low[tempIndex].Mas_Temp[u, v - i] != Color.black)
+                                Obk.SetPixel(u, v, Temps_Low[tempIndex].Mas_Temp[u, v - i]);
                     }
             }
             else
             {
-                int tempWidth = UnityEngine.Random.Range(0, Temps_Hard.Count);
-                for (int u = 0; u < Temps_Hard[tempWidth].Width; u++)
-                    for (int v = i; v < i + Temps_Hard[tempWidth].Height; v++)
+                int tempIndex = UnityEngine.Random.Range(0, Temps_Hard.Count);
+                for (int u = 0; u < Temps_Hard[tempIndex].Width; u++)
+                    for (int v = i; v < i + Temps_Hard[tempIndex].Height; v++)
                     {
                         if (v > 2 && v < y_lev - 2)
-                            if (Temps_Hard[tempWidth].Mas_Temp[u, v - i] != Color.black)
-                                Obk.SetPixel(u, v, Temps_Hard[tempWidth].Mas_Temp[u, v - i]);
+                            if (Temps_Hard[tempIndex].Mas_Temp[u, v - i] != Color.black)
+                                Obk.SetPixel(u, v, Temps_Hard[tempIndex].Mas_Temp[u, v - i]);
                     }
             }
         }
@@ -291,15 +291,13 @@ public class Generation_Lev {
                     CountB = Vectors.Count;
 
                 CombineInstance[] combine = new CombineInstance[CountB];
-                int Hh1 = 0;
                 for (int i = 0; i < CountB; i++)
                 {
-                    combine[Hh1].mesh = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.GetComponent<MeshFilter>().sharedMesh;
+                    combine[i].mesh = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.GetComponent<MeshFilter>().sharedMesh;
                     // Each block's world matrix is baked in, which is why the merged object is
                     // placed at the origin.
-                    combine[Hh1].transform = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.transform.localToWorldMatrix;
+                    combine[i].transform = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.transform.localToWorldMatrix;
                     Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.GetComponent<MeshRenderer>().enabled = false;
-                    Hh1++;
                 }
                 GameObject G = (GameObject)GameObject.Instantiate(M.Pre_AllBlock, new Vector3(0, 0, 0), M.Pre_AllBlock.transform.rotation);
                 G.GetComponent<MeshFilter>().mesh = new Mesh();
@@ -326,13 +324,11 @@ public class Generation_Lev {
                     CountB = Vectors.Count;
 
                 CombineInstance[] combine = new CombineInstance[CountB];
-                int Hh1 = 0;
                 for (int i = 0; i < CountB; i++)
                 {
-                    combine[Hh1].mesh = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.GetComponent<MeshFilter>().sharedMesh;
-                    combine[Hh1].transform = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.transform.localToWorldMatrix;
+                    combine[i].mesh = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.GetComponent<MeshFilter>().sharedMesh;
+                    combine[i].transform = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.transform.localToWorldMatrix;
                     Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.GetComponent<MeshRenderer>().enabled = false;
-                    Hh1++;
                 }
                 GameObject G = (GameObject)GameObject.Instantiate(M.Pre_AllBlock, new Vector3(0, 0, 0), M.Pre_AllBlock.transform.rotation);
                 G.GetComponent<MeshFilter>().mesh = new Mesh();
@@ -359,13 +355,11 @@ public class Generation_Lev {
                     CountR = Vectors.Count;
 
                 CombineInstance[] combine = new CombineInstance[CountR];
-                int Hh1 = 0;
                 for (int i = 0; i < CountR; i++)
                 {
-                    combine[Hh1].mesh = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.GetComponent<MeshFilter>().sharedMesh;
-                    combine[Hh1].transform = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.transform.localToWorldMatrix;
+                    combine[i].mesh = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.GetComponent<MeshFilter>().sharedMesh;
+                    combine[i].transform = Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.transform.localToWorldMatrix;
                     Mas[(int)Vectors[i].x, (int)Vectors[i].y].Obj.GetComponent<MeshRenderer>().enabled = false;
-                    Hh1++;
                 }
                 GameObject G = (GameObject)GameObject.Instantiate(M.Pre_AllBlock, new Vector3(0, 0, 0), M.Pre_AllBlock.transform.rotation);
                 G.GetComponent<MeshFilter>().mesh = new Mesh();
