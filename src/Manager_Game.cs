@@ -223,13 +223,13 @@ public class Manager_Game : MonoBehaviour {
 	
 	internal void LoadUsersAndDisplay(ILeaderboard lb)
 	{
-		    List<string> guu = new List<string>();
+		    List<string> userIds = new List<string>();
 			foreach (IScore score in lb.scores)
 			{
-				guu.Add(score.userID);
+				userIds.Add(score.userID);
 			}
 			
-		    Social.LoadUsers(guu.ToArray(), (users) =>
+		    Social.LoadUsers(userIds.ToArray(), (users) =>
 		    {
 				// -1 means no earlier rank is stored, so the first load shows a change of 0.
 				if (StaticInfo.Old_Record == -1)
@@ -245,7 +245,7 @@ public class Manager_Game : MonoBehaviour {
 				// The record panel stays shown for 10 s. Update counts this down and slides the
 				// panel back out.
 				TimeHidePanelRecord = 10;
-				UI_Record.transform.FindChild("Info_Change").GetComponent<UnityEngine.UI.Text>().text = ((int)(Mathf.Abs(Poz_Change))).ToString();
+				UI_Record.transform.FindChild("Info_Change").GetComponent<UnityEngine.UI.Text>().text = Mathf.Abs(Poz_Change).ToString();
 				if (Poz_Change<=0)
 				{
 					UI_Record.transform.FindChild("Triangle").GetComponent<UnityEngine.UI.RawImage>().texture = UI_TexTriangle[0];
@@ -256,7 +256,7 @@ public class Manager_Game : MonoBehaviour {
 				}
 
 
-			    StaticInfo.Old_Record = (int)(lb.localUserScore.rank);
+			    StaticInfo.Old_Record = lb.localUserScore.rank;
 				UI_Record.transform.FindChild("Info_Record").GetComponent<UnityEngine.UI.Text>().text = StaticInfo.RusEngText["RankScore"] + 
 						lb.localUserScore.rank.ToString() +'\n'+StaticInfo.RusEngText["GiveStars"]+lb.localUserScore.value.ToString();
 
@@ -613,8 +613,8 @@ public class Manager_Game : MonoBehaviour {
 			// until it has dropped the camera's height. Cells are 2 units wide and the lanes are
 			// centred on x: for example, x = 0 gives floor(0.5 + 7) = lane 7, and the lanes run
 			// from 0 to 14.
-			Vector3 hitTeam= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
-			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitTeam.x+1)/2 + 7),Mathf.Floor((hitTeam.z+1)/2)+HeightLevel/2);
+			Vector3 hitPoint= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
+			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitPoint.x+1)/2 + 7),Mathf.Floor((hitPoint.z+1)/2)+HeightLevel/2);
 
 			// Only the lane is range-checked here. Cor_Cell.y is used as an index only when
 			// copying from Active_Player, or when it equals 2.
@@ -645,7 +645,7 @@ public class Manager_Game : MonoBehaviour {
 				// A new clone can be added mid-run only when the tap lands within 3 units of the
 				// preview plane, which follows the leading clone. The clone is placed at that
 				// clone's z and copies its motion state so it runs alongside it.
-				if (Mathf.Abs(hitTeam.z - PlaneClone.transform.position.z) < 3)
+				if (Mathf.Abs(hitPoint.z - PlaneClone.transform.position.z) < 3)
 				{
 					if (Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell.x!= Cor_Cell.x)
 					{
@@ -668,8 +668,8 @@ public class Manager_Game : MonoBehaviour {
 
 							Mas_Player[Mas_Player.Count-1].GetComponent<Person>().ScaleSt = 0.9f;
 
-							// The previous active clone shrinks to 0.5 and the newcomer gets 0.9.
-							// These values look like targets for Person's own scaling.
+							// The previous active clone drops to half size and the newcomer starts at
+							// 0.9; Person then grows both back to full size.
 							Active_Player.GetComponent<Person>().ScaleSt = 0.5f;
 							UpdateCountClone(-1);
 							GameObject.Find ("MGForever").GetComponent<Manager_Title>().PlaySound(1,0);
@@ -682,7 +682,7 @@ public class Manager_Game : MonoBehaviour {
 			// tap before that start changes nothing but this branch.
 			if ((Start_Game == false)&&(Cor_Cell.y == 2))
 			{
-				Mas_Player.Add((GameObject)Instantiate(PrePlayer, new Vector3((- WidthLevel/2 + Cor_Cell.x) * 2, 1, (- HeightLevel/2 + Cor_Cell.y-0) * 2), PrePlayer.transform.rotation));
+				Mas_Player.Add((GameObject)Instantiate(PrePlayer, new Vector3((- WidthLevel/2 + Cor_Cell.x) * 2, 1, (- HeightLevel/2 + Cor_Cell.y) * 2), PrePlayer.transform.rotation));
 				Mas_Player[Mas_Player.Count-1].GetComponent<Person>().M = this;
 				Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell = new Vector2(Cor_Cell.x,Cor_Cell.y);
 				Mas_Player[Mas_Player.Count-1].GetComponent<Person>().MaxSpeed = MaxSpeedFromLevel;
@@ -704,7 +704,7 @@ public class Manager_Game : MonoBehaviour {
 		Ray ray = cam.ScreenPointToRay(Pos);
 		// Boxes are hit on the plane y = 2, which is box height, not the ground, so taps line up
 		// with the visible box tops.
-		Vector3 hitTeam= cam.transform.position + ray.direction * Mathf.Abs((cam.transform.position.y-2) / ray.direction.y);
+		Vector3 hitPoint= cam.transform.position + ray.direction * Mathf.Abs((cam.transform.position.y-2) / ray.direction.y);
 
 
 		// The tap checks a 3×3 block of offsets of ±1 world unit around the hit point. Since cells
@@ -714,7 +714,7 @@ public class Manager_Game : MonoBehaviour {
 		{
 			for (int Z = -1;Z<2;Z++)
 			{
-				Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitTeam.x+1+X)/2 + 7),Mathf.Floor((hitTeam.z+1+Z)/2)+HeightLevel/2);
+				Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitPoint.x+1+X)/2 + 7),Mathf.Floor((hitPoint.z+1+Z)/2)+HeightLevel/2);
 
 				// Any out-of-range offset returns from the whole method, so near an edge the
 				// remaining offsets in the 3×3 block are skipped as well.
@@ -794,8 +794,8 @@ public class Manager_Game : MonoBehaviour {
 		if (Index_Help==1)
 		{
 			Ray ray = cam.ScreenPointToRay(Pos);
-			Vector3 hitTeam= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
-			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitTeam.x+1)/2 + 7),Mathf.Floor((hitTeam.z+1)/2)+HeightLevel/2);
+			Vector3 hitPoint= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
+			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitPoint.x+1)/2 + 7),Mathf.Floor((hitPoint.z+1)/2)+HeightLevel/2);
 				
 			if ((Cor_Cell.x<0)||(Cor_Cell.x>14))
 			{
@@ -811,7 +811,7 @@ public class Manager_Game : MonoBehaviour {
 			{
 
 				
-				if (Mathf.Abs(hitTeam.z - PlaneClone.transform.position.z) < 2)
+				if (Mathf.Abs(hitPoint.z - PlaneClone.transform.position.z) < 2)
 				{
 					if (Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell.x!= Cor_Cell.x)
 					{
@@ -837,7 +837,7 @@ public class Manager_Game : MonoBehaviour {
 			
 			if ((Start_Game == false)&&(Cor_Cell.y == 2))
 			{
-				Mas_Player.Add((GameObject)Instantiate(PrePlayer, new Vector3((- WidthLevel/2 + Cor_Cell.x) * 2, 1, (- HeightLevel/2 + Cor_Cell.y-0) * 2), PrePlayer.transform.rotation));
+				Mas_Player.Add((GameObject)Instantiate(PrePlayer, new Vector3((- WidthLevel/2 + Cor_Cell.x) * 2, 1, (- HeightLevel/2 + Cor_Cell.y) * 2), PrePlayer.transform.rotation));
 				Mas_Player[Mas_Player.Count-1].GetComponent<Person>().M = this;
 				Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell = new Vector2(Cor_Cell.x,Cor_Cell.y);
 				Mas_Player[Mas_Player.Count-1].GetComponent<Person>().MaxSpeed = 3;
@@ -860,8 +860,8 @@ public class Manager_Game : MonoBehaviour {
 		{
 
 			Ray ray = cam.ScreenPointToRay(Pos);
-			Vector3 hitTeam= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
-			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitTeam.x+1)/2 + 7),Mathf.Floor((hitTeam.z+1)/2)+HeightLevel/2);
+			Vector3 hitPoint= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
+			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitPoint.x+1)/2 + 7),Mathf.Floor((hitPoint.z+1)/2)+HeightLevel/2);
 			
 			if ((Cor_Cell.x<0)||(Cor_Cell.x>14))
 			{
@@ -874,7 +874,7 @@ public class Manager_Game : MonoBehaviour {
 			}
 
 
-			if (Mathf.Abs(hitTeam.z - PlaneClone.transform.position.z) < 2)
+			if (Mathf.Abs(hitPoint.z - PlaneClone.transform.position.z) < 2)
 			{
 				if (Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell.x!= Cor_Cell.x)
 				{
@@ -912,8 +912,8 @@ public class Manager_Game : MonoBehaviour {
 			
 
 			Ray ray = cam.ScreenPointToRay(Pos);
-			Vector3 hitTeam= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
-			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitTeam.x+1)/2 + 7),Mathf.Floor((hitTeam.z+1)/2)+HeightLevel/2);
+			Vector3 hitPoint= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
+			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitPoint.x+1)/2 + 7),Mathf.Floor((hitPoint.z+1)/2)+HeightLevel/2);
 			
 			if ((Cor_Cell.x<0)||(Cor_Cell.x>14))
 			{
@@ -925,7 +925,7 @@ public class Manager_Game : MonoBehaviour {
 				return;
 			}
 			
-			if (Mathf.Abs(hitTeam.z - PlaneClone.transform.position.z) < 2)
+			if (Mathf.Abs(hitPoint.z - PlaneClone.transform.position.z) < 2)
 			{
 				if (Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell.x!= Cor_Cell.x)
 				{
@@ -964,8 +964,8 @@ public class Manager_Game : MonoBehaviour {
 			
 			
 			Ray ray = cam.ScreenPointToRay(Pos);
-			Vector3 hitTeam= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
-			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitTeam.x+1)/2 + 7),Mathf.Floor((hitTeam.z+1)/2)+HeightLevel/2);
+			Vector3 hitPoint= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
+			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitPoint.x+1)/2 + 7),Mathf.Floor((hitPoint.z+1)/2)+HeightLevel/2);
 			
 			if ((Cor_Cell.x<0)||(Cor_Cell.x>14))
 			{
@@ -979,7 +979,7 @@ public class Manager_Game : MonoBehaviour {
 				return;
 			}
 			
-			if (Mathf.Abs(hitTeam.z - PlaneClone.transform.position.z) < 2)
+			if (Mathf.Abs(hitPoint.z - PlaneClone.transform.position.z) < 2)
 			{
 				if (Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell.x!= Cor_Cell.x)
 				{
@@ -1030,8 +1030,8 @@ public class Manager_Game : MonoBehaviour {
 			
 			
 			Ray ray = cam.ScreenPointToRay(Pos);
-			Vector3 hitTeam= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
-			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitTeam.x+1)/2 + 7),Mathf.Floor((hitTeam.z+1)/2)+HeightLevel/2);
+			Vector3 hitPoint= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
+			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitPoint.x+1)/2 + 7),Mathf.Floor((hitPoint.z+1)/2)+HeightLevel/2);
 			
 			if ((Cor_Cell.x<0)||(Cor_Cell.x>14))
 			{
@@ -1045,7 +1045,7 @@ public class Manager_Game : MonoBehaviour {
 			
 			if (Start_Game)
 			{
-				if (Mathf.Abs(hitTeam.z - PlaneClone.transform.position.z) < 2)
+				if (Mathf.Abs(hitPoint.z - PlaneClone.transform.position.z) < 2)
 				{
 					if (Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell.x!= Cor_Cell.x)
 					{
@@ -1087,8 +1087,8 @@ public class Manager_Game : MonoBehaviour {
 			
 			
 			Ray ray = cam.ScreenPointToRay(Pos);
-			Vector3 hitTeam= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
-			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitTeam.x+1)/2 + 7),Mathf.Floor((hitTeam.z+1)/2)+HeightLevel/2);
+			Vector3 hitPoint= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
+			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitPoint.x+1)/2 + 7),Mathf.Floor((hitPoint.z+1)/2)+HeightLevel/2);
 			
 			if ((Cor_Cell.x<0)||(Cor_Cell.x>14))
 			{
@@ -1102,7 +1102,7 @@ public class Manager_Game : MonoBehaviour {
 			
 			if (Start_Game)
 			{
-				if (Mathf.Abs(hitTeam.z - PlaneClone.transform.position.z) < 2)
+				if (Mathf.Abs(hitPoint.z - PlaneClone.transform.position.z) < 2)
 				{
 					if (Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell.x!= Cor_Cell.x)
 					{
@@ -1141,22 +1141,22 @@ public class Manager_Game : MonoBehaviour {
 			
 			
 			Ray ray = cam.ScreenPointToRay(Pos);
-			Vector3 hitTeam= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
-			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitTeam.x+1)/2 + 7),Mathf.Floor((hitTeam.z+1)/2)+HeightLevel/2);
+			Vector3 hitPoint= cam.transform.position + ray.direction * Mathf.Abs(cam.transform.position.y / ray.direction.y);
+			Vector2 Cor_Cell = new Vector2(Mathf.Floor((hitPoint.x+1)/2 + 7),Mathf.Floor((hitPoint.z+1)/2)+HeightLevel/2);
 			
 			if ((Cor_Cell.x<0)||(Cor_Cell.x>14))
 			{
 				return;
 			}
 			
-			if ((((int)Cor_Cell.x!=1)))
+			if ((int)Cor_Cell.x!=1)
 			{
 				return;
 			}
 			
 			if (Start_Game)
 			{
-				if (Mathf.Abs(hitTeam.z - PlaneClone.transform.position.z) < 2)
+				if (Mathf.Abs(hitPoint.z - PlaneClone.transform.position.z) < 2)
 				{
 					if (Mas_Player[Mas_Player.Count-1].GetComponent<Person>().OldCoordCell.x!= Cor_Cell.x)
 					{
@@ -1339,7 +1339,7 @@ public class Manager_Game : MonoBehaviour {
 		// -0.2 each second, and then the timer wraps back to 0.
 		if (Mas_Walls.Count>1)
 		{
-			TimeWall += Time.deltaTime * 1;
+			TimeWall += Time.deltaTime;
 			mshr = Mas_Walls[0].GetComponent<MeshRenderer> ();
 			mt = mshr.material;
 			mt.SetFloat("_LineRemove",1.5f - 1.7f * TimeWall);
@@ -1376,28 +1376,27 @@ public class Manager_Game : MonoBehaviour {
 		if ((Mas_Player.Count > 0)&&(Start_Game))
 		{
 			
-			float Poz = -1;
-			float SP = -10000;
-			float AddF = -100;
+			int Poz = -1;
+			float TopSpeed = -100;
 			
 			// The camera follows the clone with the highest MaxSpeed. On a tie the first one in
 			// the list wins, because the comparison is strict. That clone also becomes
 			// Active_Player, which spawning and the tutorial copy their state from.
 			for (int iu = 0;iu<Mas_Player.Count;iu++)
 			{
-				if (Mas_Player[iu].GetComponent<Person>().MaxSpeed>AddF)
+				if (Mas_Player[iu].GetComponent<Person>().MaxSpeed>TopSpeed)
 				{
 					Poz = iu;
-					AddF = Mas_Player[iu].GetComponent<Person>().MaxSpeed;
+					TopSpeed = Mas_Player[iu].GetComponent<Person>().MaxSpeed;
 				}
 			}
 
-			Active_Player = Mas_Player[(int)Poz];
+			Active_Player = Mas_Player[Poz];
 			
 			// The camera covers 16% of the remaining z gap per frame, so it eases toward a point 1
 			// unit behind the leading clone. The step is per frame, not per second, so the follow
 			// speed depends on frame rate.
-			cam.transform.position = cam.transform.position + new Vector3(0 ,0,(Mas_Player[(int)Poz].transform.position.z-cam.transform.position.z-1)*0.16f );
+			cam.transform.position = cam.transform.position + new Vector3(0 ,0,(Mas_Player[Poz].transform.position.z-cam.transform.position.z-1)*0.16f );
 
 				Material mtr;
 				mtr = ParticleSys.GetComponent<ParticleSystemRenderer>().material;
@@ -1414,7 +1413,7 @@ public class Manager_Game : MonoBehaviour {
 				ParticleSys.transform.position = new Vector3(0,2.5f,cam.transform.position.z+10);
 
 			PlaneClone.SetActive(true);
-			PlaneClone.transform.position = new Vector3(0, 0.1f,Mas_Player[(int)Poz].transform.position.z);
+			PlaneClone.transform.position = new Vector3(0, 0.1f,Mas_Player[Poz].transform.position.z);
 		}
 		else
 		{
@@ -1494,7 +1493,7 @@ public class Manager_Game : MonoBehaviour {
 				// TimeSkill4 counts down in real seconds: dividing deltaTime by timeScale undoes
 				// the slow motion, so at timeScale 0.1 a 0.002 s scaled step removes 0.02 s. The
 				// timeScale 0 branch avoids a division by zero while the game is paused.
-				TimeSkill4 -= Time.deltaTime * ((float)1/(Time.timeScale));
+				TimeSkill4 -= Time.deltaTime * (1 / Time.timeScale);
 			}
 			else
 			{
@@ -1580,7 +1579,7 @@ public class Manager_Game : MonoBehaviour {
 				// example, with HeightLevel 100 the finish z is 100; at z 37 that leaves 63, shown
 				// as 60m.
 				int Metra = (int)(((-HeightLevel/2  + HeightLevel) * 2-Active_Player.transform.position.z));
-				 Metra = (int)(Metra / 10);
+				 Metra = Metra / 10;
 				Metra *= 10;
 				UI_Text_Meters.GetComponent<UnityEngine.UI.Text>().text = Metra.ToString()+"m";
 			}
@@ -1591,7 +1590,7 @@ public class Manager_Game : MonoBehaviour {
 			// rounded down to tens.
 			UI_Text_Meters.GetComponent<UnityEngine.UI.Text>().text = ((int)(((-HeightLevel/2  + HeightLevel) * 2-(-HeightLevel/2  + 2) * 2))).ToString ()+"m";
 			int Metra = (int)(((-HeightLevel/2  + HeightLevel) * 2-(-HeightLevel/2  + 2) * 2));
-			Metra = (int)(Metra / 10);
+			Metra = Metra / 10;
 			Metra *= 10;
 			UI_Text_Meters.GetComponent<UnityEngine.UI.Text>().text = Metra.ToString()+"m";
 		}
