@@ -37,8 +37,8 @@ public class Fly_DeadPlayer : MonoBehaviour
         {
             // Flashes with a 0.2 second period: the second hundredths digit below 5 shows
             // matList[0], otherwise matList[1]; after TimeMorg it stays on matList[0].
-            var Hh = (int)(Scalar * 100) % 10;
-            if (Hh < 5 || Scalar > TimeMorg)
+            var Hundredths = (int)(Scalar * 100) % 10;
+            if (Hundredths < 5 || Scalar > TimeMorg)
                 GetComponent<MeshRenderer>().material = matList[0];
             else
                 GetComponent<MeshRenderer>().material = matList[1];

@@ -50,7 +50,7 @@ public class Person : MonoBehaviour {
     /// this piece holds it: a piece that dies running into another one must not free that one's cell.
     /// </summary>
     public void ToDestroyBoom() {
-        ((Manager_Title)GameObject.Find("MGForever").GetComponent<Manager_Title>()).PlaySound(2, 0);
+        GameObject.Find("MGForever").GetComponent<Manager_Title>().PlaySound(2, 0);
         GameObject DestN = (GameObject)Instantiate(Pre_DestroyPlayer, gameObject.transform.position, Pre_DestroyPlayer.transform.rotation);
         DestN.GetComponent<Fly_DeadPlayer>().OldCoord = gameObject.transform.position;
         DestN.GetComponent<Fly_DeadPlayer>().SpeedPerson = Manager_Game.MaxSpeedFromLevel;
@@ -201,7 +201,7 @@ public class Person : MonoBehaviour {
         // The coin is taken halfway into the step; its Type is cleared at once so the next frame
         // does not collect it again.
         if (Manager_Game.Mas_Level[(int)NewCoordCell.x, (int)NewCoordCell.y].Type == 6 && Scalar > 0.5f) {
-            ((Manager_Title)GameObject.Find("MGForever").GetComponent<Manager_Title>()).PlaySound(3, 0);
+            GameObject.Find("MGForever").GetComponent<Manager_Title>().PlaySound(3, 0);
             Manager_Game.Mas_Level[(int)NewCoordCell.x, (int)NewCoordCell.y].Type = 0;
             Manager_Game.Mas_Level[(int)NewCoordCell.x, (int)NewCoordCell.y].Obj.GetComponent<RotateMoneta>().ToDie();
             M.UpdateCountMoney(1);

@@ -61,7 +61,7 @@ public class ScriptBuff : MonoBehaviour {
             // Dividing by timeScale makes the bars count down in real time while the game is
             // slowed or sped up.
             if (Time.timeScale != 0) {
-                TimeBuf[i] -= Time.deltaTime * 1 / Time.timeScale;
+                TimeBuf[i] -= Time.deltaTime / Time.timeScale;
             }
             else {
                 TimeBuf[i] -= Time.deltaTime;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Wallspin : MonoBehaviour {
 	public float Sdwig;
-	private bool F=true;
+	private bool Up=true;
 	float Scalar;
 	public Vector3 StartPos;
 	// Use this for initialization
@@ -15,17 +15,17 @@ public class Wallspin : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (F) {
+		if (Up) {
 			Scalar += Time.deltaTime;
 		} else {
 			Scalar -= Time.deltaTime;
 		}
 		// The bounds are checked after stepping, so Scalar can pass 0 or 1 by one frame's delta.
 		if (Scalar > 1.0f) {
-			F = false;
+			Up = false;
 		}
 		if (Scalar < 0.0f) {
-			F = true;
+			Up = true;
 		}
 		gameObject.transform.position = StartPos+new Vector3 (0, Scalar , 0);
 	}
