@@ -272,8 +272,7 @@ public class Manager_Campany : MonoBehaviour
         Mas_Campany[0].transform.FindChild("TitleLevel").GetComponent<Text>().text = StaticInfo.RusEngText["Title_Cam_Lab"];
 
         //Информация по прогрессу
-        int CS = StaticInfo.GetCountStars(0);
-        Vector2 Info_Rank = StaticInfo.GetIndexRank(CS);
+        Vector2 Info_Rank = StaticInfo.GetIndexRank(StaticInfo.GetCountStars(0));
         // Shows how many stars are still needed for the next rank.
         UI_LineXP.transform.FindChild("Stars").GetComponent<Text>().text = StaticInfo.RusEngText["More"] + (StaticInfo.CountToRank[(int)Info_Rank.x] - (int)Info_Rank.y).ToString();
         UI_LineXP.transform.FindChild("Rank").GetComponent<Text>().text = StaticInfo.RusEngText["Rank"] + StaticInfo.Mas_NameRank[(int)Info_Rank.x];
@@ -617,14 +616,14 @@ public class Manager_Campany : MonoBehaviour
                 if (CurrentPos[0] != null)
                 {
                     CurrentPos[0].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(-700, -27, 0) + (new Vector3(-278, -27, 0) - new Vector3(-700, -27, 0)) * Scalar;
-                    CurrentPos[0].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 270 * 1 + 60 * Scalar, 0);
+                    CurrentPos[0].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 270 + 60 * Scalar, 0);
                     CurrentPos[0].GetComponent<RectTransform>().localScale = new Vector3(0.4f, 0.4f, 1.0f);
                     CurrentPos[0].transform.FindChild("Button").GetComponent<Button>().interactable = false;
                 }
                 // The card entering the centre grows from scale 0.4 to 0.8 and moves to (0,-48).
                 // The side slots sit at x = ±278, and the off-screen slots at x = ±700.
-                CurrentPos[1].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(-278, -27, 0) + (new Vector3(-0, -48, 0) - new Vector3(-278, -27, 0)) * Scalar;
-                CurrentPos[1].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 270 * 1 + 60 * 1 + 30 * Scalar, 0);
+                CurrentPos[1].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(-278, -27, 0) + (new Vector3(0, -48, 0) - new Vector3(-278, -27, 0)) * Scalar;
+                CurrentPos[1].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 330 + 30 * Scalar, 0);
                 CurrentPos[1].GetComponent<RectTransform>().localScale = new Vector3(0.4f + 0.4f * Scalar, 0.4f + 0.4f * Scalar, 1.0f);
                 CurrentPos[1].transform.FindChild("Button").GetComponent<Button>().interactable = true;
 
@@ -677,7 +676,7 @@ public class Manager_Campany : MonoBehaviour
                 if (CurrentPos[0] != null)
                 {
                     CurrentPos[0].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(-278, -27, 0) + (new Vector3(-700, -27, 0) - new Vector3(-278, -27, 0)) * Scalar;
-                    CurrentPos[0].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 270 * 1 + 60 * 1 - 60 * Scalar, 0);
+                    CurrentPos[0].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 330 - 60 * Scalar, 0);
                     CurrentPos[0].GetComponent<RectTransform>().localScale = new Vector3(0.4f, 0.4f, 1.0f);
                     CurrentPos[0].transform.FindChild("Button").GetComponent<Button>().interactable = false;
                 }

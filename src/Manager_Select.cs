@@ -304,7 +304,7 @@ public class Manager_Select : MonoBehaviour {
             UI_LineXP.transform.FindChild("LineXPReal").GetComponent<RawImage>().uvRect = new Rect(0, 0, Scale / 400f, 1);
             UI_LineXP.transform.FindChild("PointXP").GetComponent<RectTransform>().anchoredPosition = new Vector2(Scale, UI_LineXP.transform.FindChild("PointXP").GetComponent<RectTransform>().anchoredPosition.y);
            
-            OldStars = (float)CountSt;
+            OldStars = CountSt;
         } else {
 
             int CountSt = (int)OldStars;
@@ -488,8 +488,8 @@ public class Manager_Select : MonoBehaviour {
 
     public void ToNagrad() {
         GameObject.Find("MGForever").GetComponent<Manager_Title>().PlaySound(0, 0);
-        // Old_Screen is the campaign type plus 1, set before the scene change, presumably so the
-        // reward scene knows which screen to return to.
+        // Old_Screen is the campaign type plus 1, set before the scene change, so Back on the shop
+        // and records screens returns to level select.
         StaticInfo.Old_Screen = StaticInfo.Type_Campany + 1;
         Application.LoadLevel("Nagrad_Scene");
     }
@@ -997,7 +997,7 @@ public class Manager_Select : MonoBehaviour {
 
                 // The left card moves to the centre (0, -48) and grows from 0.4 to 0.8 scale. It
                 // ends at 360 degrees, facing the viewer.
-                Mas[1].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(-278, -27, 0) + (new Vector3(-0, -48, 0) - new Vector3(-278, -27, 0)) * Scalar;
+                Mas[1].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(-278, -27, 0) + (new Vector3(0, -48, 0) - new Vector3(-278, -27, 0)) * Scalar;
                 Mas[1].GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 330+30 * Scalar, 0);
                 Mas[1].GetComponent<RectTransform>().localScale = (new Vector3(0.4f+0.4f* Scalar, 0.4f + 0.4f * Scalar, 1));
                 Mas[1].transform.FindChild("Button").GetComponent<Button>().interactable = true;
