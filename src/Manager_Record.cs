@@ -12,7 +12,7 @@ public class Manager_Record : MonoBehaviour {
 
 	public GameObject Text_Record;
 	public int C = -1;
-	public int C1 = -1;
+	public int CountUsers = -1;
 	public int C2 = -1;
 	void Start () {
 		Social.ShowLeaderboardUI();
@@ -93,7 +93,7 @@ public class Manager_Record : MonoBehaviour {
 		}
 		Social.LoadUsers(userIds.ToArray(), (users) => 
 		                 {
-			C1=users.Length;
+			CountUsers=users.Length;
 			string s1=string.Empty;
 			string s2=string.Empty;
 			for(int i=0;i<lb.scores.Length;i++)
