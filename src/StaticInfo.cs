@@ -116,7 +116,7 @@ public class StaticInfo : MonoBehaviour {
 	/// <summary>
 	/// Названия уровней
 	/// </summary>
-	public static string[] Mas_NameLevel=new string[30];
+	public static string[] Mas_NameLevel=new string[CountLevel];
 	/// <summary>
 	/// Названия рангов
 	/// </summary>
@@ -143,7 +143,6 @@ public class StaticInfo : MonoBehaviour {
 		// Must run first, because the loops below read RusEngText. A missing "NLevelN" or "RankN"
 		// key throws KeyNotFoundException.
 		LoadLanguageText ();
-		// CountLevel must not exceed Mas_NameLevel's 30 slots, or this loop writes out of range.
 		for (int i = 0; i < CountLevel; i++) {
 			Mas_NameLevel [i] = StaticInfo.RusEngText ["NLevel" + (i + 1).ToString ()];
 		}
