@@ -62,7 +62,7 @@ public class Manager_Game : MonoBehaviour {
 	public GameObject Pre_TeilPerson;													// Для меню тест ссылка на шаблон клона
 	
 	public GameObject Menu_EndRound;													// Ссылка на меню окончания, когда все клоны ублюдены
-	private bool TouchC;																// Сама кнопка ткача
+	private bool TouchHeld;																// Сама кнопка ткача
 	public GameObject UI_TitleMenu;														// Вывод заголовка меню
 	public GameObject UI_CountClone;													// Вывод Количества клонов
 	public GameObject UI_CountMoney;													// Вывод Количества денег в счетчике								
@@ -1783,12 +1783,12 @@ public class Manager_Game : MonoBehaviour {
 	#region Touch Down And Up
 	public void DownTouch()
 	{
-		TouchC = true;
+		TouchHeld = true;
 	}
 	
 	public void UpTouch()
 	{
-		TouchC = false;
+		TouchHeld = false;
 	}
 	#endregion
 
